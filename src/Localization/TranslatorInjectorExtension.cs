@@ -44,9 +44,9 @@ namespace Jalvavik.Localization
 		/// <returns>The service collection with the added translations.</returns>
 		public static IServiceCollection AddTranslationsFromPath(this IServiceCollection services, string? translationPath)
 		{
-			// Any failure, including a missing folder or an unsupported file name, is only logged;
-			// the caller still gets the collection back, and if the throw comes after
-			// registration, that registration stays in place.
+			// Any failure, including a missing folder or an unsupported file name, is logged and
+			// thrown on to the caller; if the throw comes after registration, that registration
+			// stays in place.
 			try
 			{
 				services.AddSingleton<ITranslator>(x => TranslatorInstance);  // all injections will receive the same singleton in this manner
@@ -76,6 +76,7 @@ namespace Jalvavik.Localization
 			catch (Exception ex)
 			{
 				MonitoringService.Instance.LogException(ex);
+				throw;
 			}
 
 			return services;
@@ -116,9 +117,9 @@ namespace Jalvavik.Localization
 					// Takes the last two dot-separated parts, e.g.
 					// "Resources.Translations.en.json" gives "en.json" and then "en".
 					string fileLang = System.IO.Path.GetFileNameWithoutExtension(string.Join('.', parts.TakeLast(2))).ToLowerInvariant(); // e.g. "en", "fr", ...
-					// Unlike fileLang, this keeps its original case, so "EN.json" passes the
-					// language check but fails the validator's "en.json" lookup.
-					string fileName = string.Join(".", parts.TakeLast(2));
+					// Lower-cased like fileLang, so "EN.json" is stored under the "en.json" that the
+					// validator looks up.
+					string fileName = string.Join(".", parts.TakeLast(2)).ToLowerInvariant();
 					if (!SupportedLanguages.Contains(fileLang))
 						throw new InvalidOperationException($"Unsupported language resource: '{fileLang}'");
 
@@ -138,6 +139,7 @@ namespace Jalvavik.Localization
 			catch (Exception ex)
 			{
 				MonitoringService.Instance.LogException(ex);
+				throw;
 			}
 
 			return services;

@@ -9,15 +9,14 @@ namespace Jalvavik.Tests;
 
 public class MonitoringServiceTests
 {
-	private static string RegisterAndCaptureError(Dictionary<string, string> files)
+	private static string CaptureErrorOfFailed(Action register)
 	{
-		var services = new ServiceCollection();
 		var error = new StringWriter();
 		var original = Console.Error;
 		Console.SetError(error);
 		try
 		{
-			Assert.Same(services, services.AddTranslationsFromPath(TempFolder.With(files)));
+			Assert.ThrowsAny<Exception>(register);
 		}
 		finally
 		{
@@ -27,20 +26,23 @@ public class MonitoringServiceTests
 	}
 
 	[Fact]
-	public void FailedRegistration_IsWrittenToStandardError()
+	public void FailedRegistration_IsWrittenToStandardErrorAndThrown()
 	{
-		string unsupported = RegisterAndCaptureError(new Dictionary<string, string>
+		string unsupported = CaptureErrorOfFailed(() => new ServiceCollection().AddTranslationsFromPath(TempFolder.With(new Dictionary<string, string>
 		{
 			["en.json"] = """{ "monitor.a": "A" }""",
 			["de.json"] = """{ "monitor.a": "A" }""",
-		});
+		})));
 		Assert.Contains("Unsupported language file: 'de'", unsupported);
 
-		string invalid = RegisterAndCaptureError(new Dictionary<string, string>
+		string invalid = CaptureErrorOfFailed(() => new ServiceCollection().AddTranslationsFromPath(TempFolder.With(new Dictionary<string, string>
 		{
 			["en.json"] = """{ "monitor.b": "B", "monitor.c": "C" }""",
 			["fr.json"] = """{ "monitor.b": "B" }""",
-		});
+		})));
 		Assert.Contains("Missing keys in 'fr.json'", invalid);
+
+		string noResources = CaptureErrorOfFailed(() => new ServiceCollection().AddTranslationsFromResource(typeof(ITranslator).Assembly));
+		Assert.Contains("Primary translation file 'en.json' is missing", noResources);
 	}
 }
