@@ -71,10 +71,10 @@ public class TranslationValidator
 	/// <summary>
 	/// Extracts the keys from a translation file.
 	/// </summary>
-	/// <param name="fileLang">The language of the translation file.</param>
+	/// <param name="fileName">The name of the translation file, e.g. "en.json".</param>
 	/// <param name="fileContent">The content of the translation file.</param>
 	/// <returns>A set of keys extracted from the translation file.</returns>
-	private ImmutableHashSet<string> ExtractKeys(string fileLang, string fileContent)
+	private ImmutableHashSet<string> ExtractKeys(string fileName, string fileContent)
 	{
 		// An empty or whitespace file counts as having no keys, so anything other than an empty
 		// English file then fails for missing keys.
@@ -91,7 +91,7 @@ public class TranslationValidator
 		catch (Exception ex)
 		{
 			// Wrap the exception with additional context
-			throw new Exception($"Invalid translation file '{fileLang}': {ex.Message}");
+			throw new Exception($"Invalid translation file '{fileName}': {ex.Message}");
 		}
 	}
 }

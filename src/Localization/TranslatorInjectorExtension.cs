@@ -59,16 +59,16 @@ namespace Jalvavik.Localization
 				{
 					// Only the bare file name counts, so "EN.json" is accepted as "en" and stored
 					// under "en.json".
-					string fileName = System.IO.Path.GetFileNameWithoutExtension(file).ToLowerInvariant(); // e.g. "en", "fr", ...
+					string fileLang = System.IO.Path.GetFileNameWithoutExtension(file).ToLowerInvariant(); // e.g. "en", "fr", ...
 					// One unexpected .json file in the folder aborts the whole load, not just that
 					// file.
-					if (!SupportedLanguages.Contains(fileName))
-						throw new InvalidOperationException($"Unsupported language file: '{fileName}'");
+					if (!SupportedLanguages.Contains(fileLang))
+						throw new InvalidOperationException($"Unsupported language file: '{fileLang}'");
 
 					string content = System.IO.File.ReadAllText(file);
 					// The ".json" suffix is re-added because the validator looks up "en.json" by
 					// exact key.
-					translations[fileName + ".json"] = content;
+					translations[fileLang + ".json"] = content;
 				}
 				manager.AddTranslations(translations);
 				TranslatorInstance.AddManager(manager);
